@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MainGameplay : MonoBehaviour {
+
+	public VehicleController vController;
+}
