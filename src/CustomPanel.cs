@@ -36,9 +36,8 @@ public class CustomPanel : MonoBehaviour {
 		if (flying_top) {
 			if (animate_close) {
 				transform.position = Vector3.Lerp (transform.position, new Vector3 (0, 2, 0), Time.deltaTime * 5);
-				// Lerp only approaches its target, so deactivation is keyed to reaching y 2
-				// exactly rather than a nearer threshold.
-				if (transform.position.y >= 2)
+				// Lerp toward y 2 never lands exactly, so the panel hides once past 1.6.
+				if (transform.position.y >= 1.6f)
 					gameObject.SetActive (false);
 			}
 			if (animate_open) {
