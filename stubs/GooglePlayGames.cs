@@ -17,9 +17,8 @@ namespace GooglePlayGames {
 		public static readonly PlayGamesPlatform Instance = new PlayGamesPlatform();
 		Dictionary<int, byte[]> slots = new Dictionary<int, byte[]>();
 
-		public static PlayGamesPlatform Activate() {
+		public static void Activate() {
 			Social.Active = Instance;
-			return Instance;
 		}
 
 		public void UpdateState(int slot, byte[] data, OnStateLoadedListener listener) {
