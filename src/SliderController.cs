@@ -52,6 +52,7 @@ public class SliderController : MonoBehaviour {
 					if(slider.value >= 0.35f && main.vController.vehicleSpeed >=slider.sliderValue*50 ){
 						VehicleController.gas = 0;
 					}else{
+						main.vController.brakeValue = 0;
 						VehicleController.gas = slider.value;
 					}
 				}else{
@@ -62,6 +63,7 @@ public class SliderController : MonoBehaviour {
 				// From standstill, shifts into forward only if not already in gear 2 or above.
 				if(main.vController.drivetrain.gear < 2)
 					main.vController.GearForward ();
+				main.vController.brakeValue = 0;
 				VehicleController.gas = 0.7f;
 
 			}
@@ -80,6 +82,7 @@ public class SliderController : MonoBehaviour {
 				}
 			}else{
 				main.vController.GearReverse();
+				main.vController.brakeValue = 0;
 				VehicleController.gas = 0.7f;
 				
 			}

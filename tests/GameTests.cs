@@ -108,8 +108,15 @@ public class GameTests {
 		Assert.Equal(0, VehicleController.gas);
 		drive(0.1f, 10);
 		Assert.Equal((1f, 0f), (car.brakeValue, VehicleController.gas));
+		drive(0.5f, 10);
+		Assert.Equal((0f, 0.5f), (car.brakeValue, VehicleController.gas));
+		drive(0.1f, 10);
 		drive(0.1f, 0);
-		Assert.Equal((0, 0.7f), (car.drivetrain.gear, VehicleController.gas));
+		Assert.Equal((0, 0.7f, 0f), (car.drivetrain.gear, VehicleController.gas, car.brakeValue));
+		drive(0.6f, 10);
+		Assert.Equal((1f, 0f), (car.brakeValue, VehicleController.gas));
+		drive(0.6f, 0);
+		Assert.Equal((2, 0.7f, 0f), (car.drivetrain.gear, VehicleController.gas, car.brakeValue));
 
 		slider.gameObject.SendMessage("OnPress", false);
 		Assert.Equal((0.25f, 0f, 0f), (slider.value, VehicleController.gas, car.brakeValue));
