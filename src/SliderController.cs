@@ -48,8 +48,8 @@ public class SliderController : MonoBehaviour {
 		if(slider.value > 0.25f){
 			if(main.vController.vehicleSpeed > 0.1f){
 				if(main.vController.drivetrain.gear > 1){
-					// Cuts gas once speed reaches sliderValue*50, e.g. 0.5 caps near 25.
-					if(slider.value >= 0.35f && main.vController.vehicleSpeed >=slider.sliderValue*50 ){
+					// Cuts gas once speed reaches value*50, e.g. 0.5 caps near 25.
+					if(slider.value >= 0.35f && main.vController.vehicleSpeed >=slider.value*50 ){
 						VehicleController.gas = 0;
 					}else{
 						main.vController.brakeValue = 0;

@@ -10,6 +10,4 @@ public class UILabel : MonoBehaviour {
 public class UISlider : MonoBehaviour {
 	float current;
 	public float value { get { return current; } set { current = Math.Clamp(value, 0f, 1f); } }
-	// NGUI's older name for value.
-	public float sliderValue { get { return value; } set { this.value = value; } }
 }
